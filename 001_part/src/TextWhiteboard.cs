@@ -259,7 +259,7 @@ public class textWhiteboard:MonoBehaviour{
 		}
 	}
 	
-	public virtual void setNext(){ //não tem tanta utilidade pois só chama no começo do game
+	public virtual void setNext(){
 		this.hud.SetActive(false);
 		int newX = -500;
 		// The text box is pushed to z -500 first so that the local MoveTo below slides it back in
@@ -363,6 +363,10 @@ public class textWhiteboard:MonoBehaviour{
 		{"ignoretimescale" , true}
 		}
 		));
+	}
+	
+	public virtual void FadeBlack(){ //o quadro ficou preto: próxima linha
+		this.setNext();
 	}
 	
 	public virtual void Main(){

@@ -1,4 +1,6 @@
 using UnityEngine;
+using UnityEngine.Cloud.Analytics;
+using System.Collections.Generic;
 
 /// <summary>
 /// Counts down from 7:59 after the saved start time, or through a 10-minute snooze, shown as h*mm.
@@ -48,6 +50,19 @@ public class Clock : MonoBehaviour
 			onSnooze = false;
 		}
 
+		// The night's first play saves when it began, and the clock counts down from there.
+		if(PlayerPrefs.GetInt("FirstPlay") == 0)
+		{
+			System.DateTime now = System.DateTime.Now;
+			PlayerPrefs.SetInt("year" , now.Year);
+			PlayerPrefs.SetInt("month" , now.Month);
+			PlayerPrefs.SetInt("day" , now.Day);
+			PlayerPrefs.SetInt("hour" , now.Hour);
+			PlayerPrefs.SetInt("minute" , now.Minute);
+			PlayerPrefs.SetInt("second" , now.Second);
+			PlayerPrefs.SetInt("FirstPlay" , 1);
+		}
+
 		// Order matters: pills override everything and no countdown is scheduled, and an expired
 		// clock keeps running while snoozing.
 		if(PlayerPrefs.GetInt("TimeExpired") == 1 && !onSnooze && PlayerPrefs.GetInt("sleepingPills") == 0)
@@ -67,6 +82,10 @@ public class Clock : MonoBehaviour
 
 	void sendTimeStat()
 	{
+		UnityAnalytics.CustomEvent("timeStat" , new Dictionary<string, object>
+		{
+			{ "time" , gameObject.GetComponent<TextMesh>().text }
+		});
 	}
 
 	public void checkSound()
@@ -147,6 +166,7 @@ public class Clock : MonoBehaviour
 		{
 			GameObject.Find("Ad").SendMessage("hideBanner");
 		}
+		PlayerPrefs.SetInt("TimeExpired" , 1);
 		fade.SetActive(true);
 		fade.GetComponent<FadeEndGame>().fadeFast();
 		screenOutOfTime[0].SetActive(true);

@@ -100,7 +100,7 @@ public class GameSettings : MonoBehaviour
 		
 		PlayerPrefs.SetInt ("hour" , 0);
 		PlayerPrefs.SetInt ("minute" , 0);
-		PlayerPrefs.SetInt ("Second" , 0);
+		PlayerPrefs.SetInt ("second" , 0);
 		PlayerPrefs.SetInt ("day" , 0);
 		PlayerPrefs.SetInt ("month" , 0);
 		PlayerPrefs.SetInt ("year" , 0);
