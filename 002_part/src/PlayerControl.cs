@@ -39,6 +39,7 @@ public class PlayerControl : MonoBehaviour
 
 	void stopFall()
 	{
+		running = false;
 		Rigidbody2D body = GetComponent<Rigidbody2D>();
 		body.isKinematic = true;
 		body.velocity = new Vector2(0f, 0f);
