@@ -44,9 +44,10 @@ namespace UnityStandIn
 			}
 		}
 
-		/// <summary>Runs the world for the given seconds of frames, then loads any level asked for.</summary>
+		/// <summary>Loads any level asked for, then runs the world for the given seconds of frames.</summary>
 		public static void Run(float seconds)
 		{
+			Flush();
 			for(int i = (int)Math.Round(seconds / Frame); i > 0; i--)
 			{
 				Step();
