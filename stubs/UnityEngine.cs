@@ -129,8 +129,6 @@ namespace UnityEngine
 
 		public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
 
-		public Component GetComponent(Type type) => gameObject.GetComponent(type);
-
 		public void SendMessage(string methodName) => gameObject.SendMessage(methodName);
 	}
 
