@@ -27,8 +27,8 @@ while((line = Console.ReadLine()) != null)
 		case "tilt" when numbers.Length == 2 && !numbers.Contains(float.NaN):
 			Input.acceleration = new Vector3(numbers[0], numbers[1], 0f);
 			break;
-		case "touch" when target != null && GameObject.Find("Player") != null:
-			if(!Engine.Touch(GameObject.Find("Player"), target))
+		case "touch" when target != null && GameObject.Find("Player") is GameObject player:
+			if(!Engine.Touch(player, target))
 			{
 				Console.WriteLine("no contact: " + words[1] + " has no enabled collider");
 			}
@@ -38,8 +38,8 @@ while((line = Console.ReadLine()) != null)
 			target.SendMessage(words[2]);
 			Engine.Flush();
 			break;
-		case "show" when words.Length == 2 && Engine.Named(words[1]) != null:
-			Show(Engine.Named(words[1]));
+		case "show" when words.Length == 2 && Engine.Named(words[1]) is GameObject shown:
+			Show(shown);
 			break;
 		default:
 			Console.WriteLine("unknown command or object: " + line);

@@ -11,7 +11,7 @@ public class iTween : MonoBehaviour
 	Renderer fading;
 	float alphaFrom, alphaTo;
 	Vector3 from, to;
-	bool local;
+	bool moving, local;
 	float elapsed;
 
 	public static Hashtable Hash(params object[] args)
@@ -40,6 +40,7 @@ public class iTween : MonoBehaviour
 	public static void MoveTo(GameObject target, Hashtable args)
 	{
 		iTween tween = Launch(target, args);
+		tween.moving = true;
 		tween.local = tween.args["islocal"] is true;
 		tween.from = tween.local ? target.transform.localPosition : target.transform.position;
 		tween.to = new Vector3(Number(tween.args, "x", tween.from.x), Number(tween.args, "y", tween.from.y), Number(tween.args, "z", tween.from.z));
@@ -70,7 +71,7 @@ public class iTween : MonoBehaviour
 			c.a = alphaFrom + (alphaTo - alphaFrom) * k;
 			fading.material.color = c;
 		}
-		else if(args.ContainsKey("x") || args.ContainsKey("y") || args.ContainsKey("z"))
+		else if(moving)
 		{
 			Vector3 position = from + (to - from) * k;
 			if(local)
