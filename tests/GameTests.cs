@@ -202,6 +202,13 @@ public class GameTests : IDisposable
 		Tap("Player", "Click");
 		Engine.Run(1f);
 		Assert.Equal("5*44", Shown("t_time"));
+
+		SaveClockStart(DateTime.Now.AddDays(-1).AddHours(-2));
+		Application.LoadLevel("Level");
+		Engine.Run(Engine.Frame);
+		Tap("Player", "Click");
+		Engine.Run(1f);
+		Assert.Equal(1, PlayerPrefs.GetInt("TimeExpired"));
 	}
 
 	[Fact]
@@ -217,6 +224,8 @@ public class GameTests : IDisposable
 		Assert.True(Find("outOfTime5").activeSelf);
 		Assert.Equal("Snooze (3)", Get<UnityEngine.UI.Text>("t_snoozeCount").text);
 		Assert.False(Find("BackButton").activeSelf);
+		Engine.Run(59f);
+		Assert.Equal(0f, Get<MeshRenderer>("fadeEndGame").material.color.a);
 
 		Application.LoadLevel("Level");
 		Engine.Run(Engine.Frame);
@@ -232,6 +241,9 @@ public class GameTests : IDisposable
 		Assert.Equal("0*09", Shown("t_time"));
 		Assert.Equal(2, PlayerPrefs.GetInt("snoozeCount"));
 		Assert.False(Find("outOfTime0").activeSelf);
+		Engine.Run(600f);
+		Assert.Equal("0*00", Shown("t_time"));
+		Assert.True(Find("outOfTime0").activeSelf);
 	}
 
 	[Fact]

@@ -126,6 +126,7 @@ public class Clock : MonoBehaviour
 			if(snoozeMinutes < 0)
 			{
 				outOfTime();
+				return;
 			}
 		}
 		else 
@@ -134,9 +135,9 @@ public class Clock : MonoBehaviour
 			newDate = new System.DateTime(System.DateTime.Now.Year,System.DateTime.Now.Month,System.DateTime.Now.Day,System.DateTime.Now.Hour,System.DateTime.Now.Minute,System.DateTime.Now.Second);
 			System.TimeSpan diff = newDate - lastDate;
 		
-			// TimeSpan.Hours and Minutes are parts, not totals. For example, 2 h 15 m after the
-			// start shows 5*44.
-			h = (7-diff.Hours).ToString();
+			// Whole hours in total and the minutes part. For example, 2 h 15 m after the start shows
+			// 5*44.
+			h = (7-(int)diff.TotalHours).ToString();
 			minute = 59-diff.Minutes;
 			if(minute < 10)
 			{
@@ -148,15 +149,16 @@ public class Clock : MonoBehaviour
 			}
 
 			// Ends when both parts reach zero, or once the hours go negative.
-			if(7-diff.Hours <= 0 && 59-diff.Minutes <= 0 || 7-diff.Hours <= -1)
+			if(7-(int)diff.TotalHours <= 0 && 59-diff.Minutes <= 0 || 7-(int)diff.TotalHours <= -1)
 			{
 				outOfTime();
+				return;
 			}
 		}
 
 
 		gameObject.GetComponent<TextMesh>().text = h+"*"+m;
-		// From here on the clock ticks once a minute.
+		// From here on the clock ticks once a minute until it runs out.
 		Invoke("updateClock" , 60f);
 	}
 

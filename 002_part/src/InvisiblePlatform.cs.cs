@@ -8,9 +8,9 @@ public class InvisiblePlatform : MonoBehaviour
 	void Start () 
 	{
 		on = false;
-		blinkRoutine();
 		// Drawn per platform, so platforms blink out of step with each other.
 		blinkDelay = Random.Range(2.7f, 4.7f);
+		blinkRoutine();
 	}
 
 	void Update () 
