@@ -25,7 +25,7 @@ public class textWhiteboard:MonoBehaviour{
 	/// TextMesh, or the next line fails.
 	/// </summary>
 	public virtual void Awake(){ //lembrando que o c# não gosta de valores nulos!
-		this.textToDisplay = (TextMesh)(this.textObject.GetComponent(typeof(TextMesh)));
+		this.textToDisplay = this.textObject.GetComponent<TextMesh>();
 		this.changeBack = false;
 		this.shouldShowAd = false;
 		if(PlayerPrefs.GetInt("noAds") == 1){
@@ -261,12 +261,11 @@ public class textWhiteboard:MonoBehaviour{
 	
 	public virtual void setNext(){
 		this.hud.SetActive(false);
-		int newX = -500;
 		// The text box is pushed to z -500 first so that the local MoveTo below slides it back in
 		// to z -5 over 3 seconds.
-		Vector3 newpos = this.textC.gameObject.transform.position;
-		newpos.z = newX;
-		this.textC.gameObject.transform.position = newpos;
+		Vector3 newpos = this.textC.transform.position;
+		newpos.z = -500;
+		this.textC.transform.position = newpos;
 		// Wraps only when the index equals the length exactly. A saved "textIndex" above 67 or
 		// below 0 is not wrapped, and the lookup below throws IndexOutOfRangeException.
 		if(this.textID == this.texts.Length){
@@ -279,11 +278,10 @@ public class textWhiteboard:MonoBehaviour{
 		// GameObject.Find still returns null when there is no active object named "Player", and
 		// then this line throws.
 		GameObject.Find("Player").SendMessage("wait", SendMessageOptions.DontRequireReceiver);
-		int newZ = -103;
 		Vector3 newpos2 = gameObject.transform.position;
-		newpos2.x = newZ;
+		newpos2.x = -103;
 		this.gameObject.transform.position = newpos2;
-		iTween.FadeTo( this.blackboard.gameObject , (new Hashtable ()
+		iTween.FadeTo( this.blackboard , (new Hashtable ()
 		{
 		{"a", 0},
 		{"time" , 1},
@@ -306,7 +304,7 @@ public class textWhiteboard:MonoBehaviour{
 			this.changeBack = false;
 		}
 		//esse foi legal, termina as cut scene movendo o objeto textC de volta pro z -5
-		iTween.MoveTo( this.textC.gameObject , (new Hashtable ()
+		iTween.MoveTo( this.textC , (new Hashtable ()
 		{
 		{"z", -5},
 		{"time" , 3},
@@ -355,7 +353,7 @@ public class textWhiteboard:MonoBehaviour{
 	
 	public virtual void Click(){ //o terceiro, e último, click do jogo, só faz uma animaçãozinha no blackboard e
 	//chama o fadeBlack pra preto, quando um item é coletado/ clicado
-		iTween.FadeTo( this.blackboard.gameObject , (new Hashtable ()
+		iTween.FadeTo( this.blackboard , (new Hashtable ()
 		{
 		{"a" , 1},
 		{"time" , 1},
